@@ -93,6 +93,8 @@ namespace Setup
                             value = this.proBar.Maximum;
                         }
                         this.proBar.Value = value;
+                        this.lblProgress.BtnText = value + "%";
+                        this.lblProgress.Refresh();
 
                         // Only messages with an empty type change the status text; other types
                         // only move the bar.
@@ -469,7 +471,7 @@ namespace Setup
                         else
                         {
                             productInfo.CompanyName = "深圳市思迅软件股份有限公司";
-                            productInfo.Code = ProductCode.JalviNo;
+                            productInfo.Code = ProductCode.SiXun;
                             productInfo.DefaultDir = "ShangYunPOS";
                             productInfo.APPName = "商云POS";
                         }

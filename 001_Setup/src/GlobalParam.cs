@@ -177,6 +177,77 @@ namespace Setup
         }
 
         /// <summary>
+        /// Undoes Check.Install for CurrProInfo: the desktop shortcuts, the files (config.json
+        /// stays with HoldConfig) and the uninstall entry. The shared runtimes and the root
+        /// certificate stay. obj must be a Func&lt;CallBackData, string&gt;; errors are reported
+        /// through it with MsgType "2".
+        /// </summary>
+        public static void UnInstall(object obj)
+        {
+            Func<CallBackData, string> func = null;
+            try
+            {
+                ExecResult = false;
+                func = (Func<CallBackData, string>)obj;
+                if (CurrProInfo == null)
+                {
+                    func(new CallBackData() { Msg = "未找到产品安装信息！", MsgType = "2", CurrSpeed = 0 });
+                    return;
+                }
+
+                string productPath = CurrProInfo.InstallPath;
+                DeleteLnk(Path.Combine(productPath, CurrProInfo.EXEName));
+
+                // A file or folder that can't be deleted, such as the running uninst.exe, is
+                // passed over.
+                if (Directory.Exists(productPath))
+                {
+                    foreach (var dir in Directory.GetDirectories(productPath))
+                    {
+                        try
+                        {
+                            Directory.Delete(dir, true);
+                        }
+                        catch { }
+                    }
+
+                    foreach (var file in Directory.GetFiles(productPath))
+                    {
+                        try
+                        {
+                            if (!HoldConfig || Path.GetFileName(file) != "config.json")
+                            {
+                                File.Delete(file);
+                            }
+                        }
+                        catch { }
+                    }
+
+                    if (!HoldConfig)
+                    {
+                        try
+                        {
+                            Directory.Delete(productPath);
+                        }
+                        catch { }
+                    }
+                }
+
+                // Without the entry the installer no longer offers the old path.
+                using (var rk = RegistryHelper.OpenRegistry(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", false, true, false))
+                {
+                    rk.DeleteSubKeyTree(CurrProInfo.DefaultDir, false);
+                }
+
+                ExecResult = true;
+            }
+            catch (Exception ex)
+            {
+                func(new CallBackData() { Msg = "卸载出错：" + ex.Message, MsgType = "2", CurrSpeed = 0 });
+            }
+        }
+
+        /// <summary>
         /// Puts a shortcut named after CurrProInfo.APPName on the common desktop, or the user
         /// desktop if that is empty. CurrProInfo must be set first; errors are swallowed.
         /// </summary>

@@ -4,10 +4,10 @@ using System.Drawing;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using uninst.Controls;
-using uninst.Properties;
+using Setup.Controls;
+using Setup.Properties;
 
-namespace uninst
+namespace Setup
 {
     /// <summary>
     /// Data passed from the uninstall run to UnInstallCallBack. MsgType "1" or "2" asks the user a

@@ -1,9 +1,9 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using uninst.Controls;
+using Setup.Controls;
 
-namespace uninst
+namespace Setup
 {
     partial class FrmMain
     {
@@ -75,21 +75,21 @@ namespace uninst
             this.lblProType.Size = new Size(114, 17);
             this.lblProType.TabIndex = 107;
             this.lblProType.Visible = false;
-            this.picLogo.Image = global::uninst.Properties.Resources.logo_商云POS;
+            this.picLogo.Image = global::Setup.Properties.Resources.logo_商云POS;
             this.picLogo.Location = new Point(172, 109);
             this.picLogo.Name = "picLogo";
             this.picLogo.Size = new Size(137, 32);
             this.picLogo.SizeMode = PictureBoxSizeMode.StretchImage;
             this.picLogo.TabIndex = 3;
             this.picLogo.TabStop = false;
-            this.plClose.BackgroundImage = global::uninst.Properties.Resources.ic_close;
+            this.plClose.BackgroundImage = global::Setup.Properties.Resources.ic_close;
             this.plClose.BackgroundImageLayout = ImageLayout.Stretch;
             this.plClose.Location = new Point(443, 8);
             this.plClose.Name = "plClose";
             this.plClose.Size = new Size(21, 21);
             this.plClose.TabIndex = 2;
             this.plClose.MouseDown += new MouseEventHandler(this.plClose_MouseDown);
-            this.plMin.BackgroundImage = global::uninst.Properties.Resources.ic_min;
+            this.plMin.BackgroundImage = global::Setup.Properties.Resources.ic_min;
             this.plMin.BackgroundImageLayout = ImageLayout.Stretch;
             this.plMin.Location = new Point(402, 8);
             this.plMin.Name = "plMin";
@@ -124,14 +124,14 @@ namespace uninst
             this.btnHoldConfig.BtnTextOffset = new Size(0, 0);
             this.btnHoldConfig.Checked = true;
             this.btnHoldConfig.CheckedForeColor = Color.FromArgb(54, 58, 77);
-            this.btnHoldConfig.CheckedPic = global::uninst.Properties.Resources.ic_scan;
+            this.btnHoldConfig.CheckedPic = global::Setup.Properties.Resources.ic_scan;
             this.btnHoldConfig.Font = new Font("微软雅黑", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
             this.btnHoldConfig.ForeColor = Color.FromArgb(54, 58, 77);
             this.btnHoldConfig.Location = new Point(15, 400);
             this.btnHoldConfig.Name = "btnHoldConfig";
             this.btnHoldConfig.PicOffset = new Size(-45, 0);
             this.btnHoldConfig.PicSize = new Size(16, 16);
-            this.btnHoldConfig.Picture = global::uninst.Properties.Resources.ic_scan1;
+            this.btnHoldConfig.Picture = global::Setup.Properties.Resources.ic_scan1;
             this.btnHoldConfig.Size = new Size(113, 20);
             this.btnHoldConfig.TabIndex = 3;
             this.btnHoldConfig.MouseDown += new MouseEventHandler(this.btnHoldConfig_MouseDown);
@@ -143,7 +143,7 @@ namespace uninst
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.PicOffset = new Size(0, 0);
             this.btnCancel.PicSize = new Size(280, 40);
-            this.btnCancel.Picture = global::uninst.Properties.Resources.ic_white;
+            this.btnCancel.Picture = global::Setup.Properties.Resources.ic_white;
             this.btnCancel.Size = new Size(280, 40);
             this.btnCancel.TabIndex = 2;
             this.btnCancel.MouseDown += new MouseEventHandler(this.btnCancel_MouseDown);
@@ -156,7 +156,7 @@ namespace uninst
             this.btnUnInstall.Name = "btnUnInstall";
             this.btnUnInstall.PicOffset = new Size(0, 0);
             this.btnUnInstall.PicSize = new Size(280, 40);
-            this.btnUnInstall.Picture = global::uninst.Properties.Resources.ic_blue;
+            this.btnUnInstall.Picture = global::Setup.Properties.Resources.ic_blue;
             this.btnUnInstall.Size = new Size(280, 40);
             this.btnUnInstall.TabIndex = 1;
             this.btnUnInstall.MouseDown += new MouseEventHandler(this.btnUnInstall_MouseDown);
@@ -189,7 +189,7 @@ namespace uninst
         /// the labels sit inside plTop and follow its Enabled state.
         /// </summary>
         private System.Windows.Forms.Panel plTop;
-        private uninst.Controls.P_PicButton lblVer;
+        private Setup.Controls.P_PicButton lblVer;
         private Panel plMin;
         private Panel plClose;
         private PictureBox picLogo;
