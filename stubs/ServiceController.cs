@@ -1,7 +1,8 @@
 // Stand-in for the Windows service manager, which Mono doesn't have (ServiceController.GetServices
 // throws NotImplementedException). Compiled into Setup.exe only off Windows, where Check.cs finds
 // this class before System.ServiceProcess's. Each service is a subkey of
-// HKLM\SYSTEM\CurrentControlSet\Services, with its status in the value Status.
+// HKLM\SYSTEM\CurrentControlSet\Services, with its status in the value Status. Mono keeps key
+// names in lower case, so the value ServiceName, where present, gives the name's case.
 using System.Linq;
 using System.ServiceProcess;
 
@@ -29,7 +30,7 @@ namespace Setup
         {
             using (var rk = RegistryHelper.OpenRegistry(ServicesPath, false, true, true))
             {
-                return rk == null ? new ServiceController[0] : rk.GetSubKeyNames().Select(name => new ServiceController() { ServiceName = name }).ToArray();
+                return rk == null ? new ServiceController[0] : rk.GetSubKeyNames().Select(name => new ServiceController() { ServiceName = (string)rk.OpenSubKey(name).GetValue("ServiceName", name) }).ToArray();
             }
         }
 

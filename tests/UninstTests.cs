@@ -126,9 +126,9 @@ namespace Tests
         }
 
         [Fact]
-        public void UnInstall_WhenTheEntryCantBeRemoved_ReportsError()
+        public void UnInstall_OnAnException_ReportsIt()
         {
-            U.GlobalParam.CurrProInfo = new U.ProductInfo() { InstallPath = TestUtil.NewTempPath(), DefaultDir = null };
+            U.GlobalParam.CurrProInfo = new U.ProductInfo() { InstallPath = null, DefaultDir = Dir };
 
             var messages = RunUnInstall();
 
