@@ -30,7 +30,13 @@ namespace Setup
         {
             using (var rk = RegistryHelper.OpenRegistry(ServicesPath, false, true, true))
             {
-                return rk == null ? new ServiceController[0] : rk.GetSubKeyNames().Select(name => new ServiceController() { ServiceName = (string)rk.OpenSubKey(name).GetValue("ServiceName", name) }).ToArray();
+                return rk == null ? new ServiceController[0] : rk.GetSubKeyNames().Select(name =>
+                {
+                    using (var service = rk.OpenSubKey(name))
+                    {
+                        return new ServiceController() { ServiceName = (string)service.GetValue("ServiceName", name) };
+                    }
+                }).ToArray();
             }
         }
 
