@@ -172,7 +172,7 @@ namespace Tests
                     Assert.Equal("20.24.04.24", rk.GetValue("DisplayVersion"));
                     uninstallString = (string)rk.GetValue("UninstallString");
                 }
-                Assert.Equal(Path.Combine(path, "uninst.exe") + " U|XingYaoPOS|3|10", uninstallString);
+                Assert.Equal("\"" + Path.Combine(path, "uninst.exe") + "\" U|XingYaoPOS|3|10", uninstallString);
 
                 U.Program.ReadArgs(new[] { uninstallString.Substring(uninstallString.LastIndexOf(' ') + 1) });
                 U.GlobalParam.HoldConfig = false;

@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using U = UninstApp::Setup;
@@ -138,6 +139,28 @@ namespace Tests
         }
 
         [Fact]
+        public void Enter_WhileTheRunHasTheButtonDisabled_StartsNoSecondRun()
+        {
+            using (new RegistryBackup(TestUtil.UninstallPath + Dir))
+            {
+                string path = MakeInstall();
+                U.Program.ReadArgs(new[] { "U|" + Dir + "|3|42" });
+                using (var form = new U.FrmMain())
+                {
+                    form.Show();
+                    TestUtil.Field<U.Controls.P_PicButton>(form, "btnUnInstall").Enabled = false;
+
+                    TestUtil.Call(form, "FrmMain_KeyDown", form, new KeyEventArgs(Keys.Enter));
+                    Thread.Sleep(1000);
+                }
+
+                Assert.True(File.Exists(Path.Combine(path, "JalviNoPOS.exe")));
+                Assert.NotNull(Registry.LocalMachine.OpenSubKey(TestUtil.UninstallPath + Dir));
+                Directory.Delete(path, true);
+            }
+        }
+
+        [Fact]
         public void UserDialog_KeysFollowTheShownButtons()
         {
             using (var host = new Form())
@@ -185,6 +208,9 @@ namespace Tests
             Assert.Equal("", U.GlobalParam.GetConfigValue("{\"productid\":\"1 0\"}", "productid"));
             Assert.Equal("", U.GlobalParam.GetConfigValue("{\"productid\":10}", "productid"));
             Assert.Equal("", U.GlobalParam.GetConfigValue("{\"ProductId\":\"10\"}", "productid"));
+            // Compact JSON ends the value at its closing quote; a value may hold colons.
+            Assert.Equal("10", U.GlobalParam.GetConfigValue("{\"productid\":\"10\",\"productver\":\"20240424\"}", "productid"));
+            Assert.Equal("12:30", U.GlobalParam.GetConfigValue("{\"time\":\"12:30\"}", "time"));
         }
     }
 }

@@ -539,7 +539,7 @@ namespace Setup
                             parameters.Append(GlobalParam.CurrProInfo.ProductType);
                             parameters.Append("|");
                             parameters.Append(GlobalParam.CurrProInfo.ProductId);
-                            pro_rk.SetValue("UninstallString", filename + parameters.ToString());
+                            pro_rk.SetValue("UninstallString", "\"" + filename + "\"" + parameters.ToString());
                             pro_rk.Close();
                         }
                     }

@@ -82,12 +82,14 @@ namespace Setup
         public static string GetConfigValue(string input, string key)
         {
             string value = string.Empty;
-            // \S* means the value cannot contain whitespace, so values with spaces never match.
-            Regex regex = new Regex("\\\"" + key + "\\\"" + "\\s*\\:\\s*\\\"\\S*\\\"");
+            // \S*? means the value cannot contain whitespace, so values with spaces never match;
+            // being lazy, it ends at the value's closing quote.
+            Regex regex = new Regex("\\\"" + key + "\\\"" + "\\s*\\:\\s*\\\"\\S*?\\\"");
             var match = regex.Match(input);
             if (match.Success)
             {
-                var arry = match.Value.Split(':');
+                // Only the first colon ends the key, so a value may hold colons.
+                var arry = match.Value.Split(new[] { ':' }, 2);
                 if (arry.Length > 1)
                 {
                     // Needs more than the two quotes; an empty value "" gives an empty result.

@@ -522,10 +522,11 @@ namespace Setup
                     }
 
                 }
-                else if (e.KeyCode == Keys.Enter)
+                else if (e.KeyCode == Keys.Enter && this.btnUnInstall.Enabled)
                 {
-                    // The handler ignores its arguments, so nulls are fine here. After a
-                    // successful run, Enter also closes the window.
+                    // The handler ignores its arguments, so nulls are fine here. While a run has
+                    // the button disabled, Enter does nothing; after a successful run, Enter also
+                    // closes the window.
                     this.btnUnInstall_MouseDown(null, null);
                 }
                 else if (e.KeyCode == Keys.Escape)
