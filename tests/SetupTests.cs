@@ -127,12 +127,12 @@ namespace Tests
                 var lblProgress = TestUtil.Field<S.Controls.P_PicButton>(form, "lblProgress");
                 var lblMsg = TestUtil.Field<S.Controls.P_PicButton>(form, "lblMsg");
 
-                TestUtil.Call(form, "InstallCallBack", new S.CallBackData() { Msg = "检查内存", MsgType = "", CurrSpeed = 65 });
+                TestUtil.Call(form, "InstallCallBack", new S.CallBackData() { Msg = "检查内存", MsgType = "", CurrProgress = 65 });
                 Assert.Equal("65%", lblProgress.BtnText);
                 Assert.Equal("检查内存", lblMsg.BtnText);
 
                 // Out of range values are clamped; a prompt type leaves the status text.
-                TestUtil.Call(form, "InstallCallBack", new S.CallBackData() { Msg = "x", MsgType = "1", CurrSpeed = 120 });
+                TestUtil.Call(form, "InstallCallBack", new S.CallBackData() { Msg = "x", MsgType = "1", CurrProgress = 120 });
                 Assert.Equal(100, TestUtil.Field<ProgressBar>(form, "proBar").Value);
                 Assert.Equal("100%", lblProgress.BtnText);
                 Assert.Equal("检查内存", lblMsg.BtnText);
@@ -155,7 +155,7 @@ namespace Tests
                 Assert.Contains(messages, m => m.Msg == "Visual C++ 运行时库安装完成");
                 Assert.Contains(messages, m => m.Msg == "WebView2 运行时库安装完成");
                 Assert.Equal("安装完成", messages.Last().Msg);
-                Assert.Equal(100, messages.Last().CurrSpeed);
+                Assert.Equal(100, messages.Last().CurrProgress);
                 var store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
                 store.Open(OpenFlags.ReadOnly);
                 Assert.Single(store.Certificates.Find(X509FindType.FindBySubjectName, CertName, false));

@@ -3,7 +3,8 @@ using System.ServiceProcess;
 namespace Setup
 {
     /// <summary>
-    /// Message payload passed back to the caller; holds a text, its kind and a speed value.
+    /// Message payload passed back to the caller; holds a text, its kind and the progress in
+    /// percent.
     /// </summary>
     class CallBackData
     {
@@ -11,6 +12,6 @@ namespace Setup
 
         public string MsgType { get; set; }
 
-        public int CurrSpeed { get; set; }
+        public int CurrProgress { get; set; }
     }
 }

@@ -61,14 +61,14 @@ namespace Setup
                     tempDir = Path.Combine(rootPath, g.ToString("N"));
                     GlobalParam.TempDir = tempDir;
                 }
-                int currSpeed = 1;
+                int currProgress = 1;
                 // The state object must be a Func<CallBackData, string>. Every step reports
                 // through it, so this cast has to happen before any callback.
                 func = (Func<CallBackData, string>)obj;
                 // MsgType is empty for progress messages and "1" for the hardware warning, which
                 // does not stop installation. "2" is used for errors: some are followed by a
                 // return, others let installation continue.
-                func(new CallBackData() { Msg = "检查系统环境", MsgType = string.Empty, CurrSpeed = currSpeed });
+                func(new CallBackData() { Msg = "检查系统环境", MsgType = string.Empty, CurrProgress = currProgress });
                 // Anything with major version 6 and minor 0, or a lower major version, is
                 // rejected. Version 6.1 and above passes, and so does any major version above 6.
                 if (Environment.OSVersion.Version.Major <= 6)
@@ -79,15 +79,15 @@ namespace Setup
                     }
                     else
                     {
-                        func(new CallBackData() { Msg = "非常抱歉，只支持 Window7 及以上系统!\r\n建议在 Win10、Win11 以上使用！", MsgType = "2", CurrSpeed = currSpeed });
+                        func(new CallBackData() { Msg = "非常抱歉，只支持 Window7 及以上系统!\r\n建议在 Win10、Win11 以上使用！", MsgType = "2", CurrProgress = currProgress });
                         return;
                     }
                 }
                 string errorMsg = string.Empty;
                 try
                 {
-                    currSpeed = 10;
-                    func(new CallBackData() { Msg = "检查处理器", MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 10;
+                    func(new CallBackData() { Msg = "检查处理器", MsgType = string.Empty, CurrProgress = currProgress });
                     // The processor and memory checks only add warning text. Their exceptions are
                     // swallowed, so neither check can stop installation.
                     if (Environment.ProcessorCount < 2)
@@ -99,8 +99,8 @@ namespace Setup
 
                 try
                 {
-                    currSpeed = 20;
-                    func(new CallBackData() { Msg = "检查内存", MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 20;
+                    func(new CallBackData() { Msg = "检查内存", MsgType = string.Empty, CurrProgress = currProgress });
                     Microsoft.VisualBasic.Devices.ComputerInfo pci = new Microsoft.VisualBasic.Devices.ComputerInfo();
                     // Bytes go to MiB by two divisions by 1024, then the result is divided by 1000
                     // with integer truncation. For example, 2 GiB is 2147483648 bytes, which is
@@ -119,12 +119,12 @@ namespace Setup
                 // Both hardware warnings are sent together as one message, joined by a line break.
                 if (!string.IsNullOrWhiteSpace(errorMsg))
                 {
-                    func(new CallBackData() { Msg = errorMsg, MsgType = "1", CurrSpeed = currSpeed });
+                    func(new CallBackData() { Msg = errorMsg, MsgType = "1", CurrProgress = currProgress });
                 }
 
                 #region 1.安装证书
-                currSpeed = 30;
-                func(new CallBackData() { Msg = "检查证书", MsgType = string.Empty, CurrSpeed = currSpeed });
+                currProgress = 30;
+                func(new CallBackData() { Msg = "检查证书", MsgType = string.Empty, CurrProgress = currProgress });
                 try
                 {
                     string certName = "Microsoft Root Certificate Authority 2011";
@@ -135,7 +135,7 @@ namespace Setup
                     // step.
                     if (store.Certificates.Find(X509FindType.FindBySubjectName, certName, false) == null || store.Certificates.Find(X509FindType.FindBySubjectName, certName, false).Count < 1)
                     {
-                        func(new CallBackData() { Msg = "解压证书", MsgType = string.Empty, CurrSpeed = currSpeed });
+                        func(new CallBackData() { Msg = "解压证书", MsgType = string.Empty, CurrProgress = currProgress });
                         if (!Directory.Exists(tempDir))
                         {
                             Directory.CreateDirectory(tempDir);
@@ -153,7 +153,7 @@ namespace Setup
                         Thread.Sleep(1000);
                         if (File.Exists(certPath))
                         {
-                            func(new CallBackData() { Msg = "安装证书", MsgType = string.Empty, CurrSpeed = currSpeed });
+                            func(new CallBackData() { Msg = "安装证书", MsgType = string.Empty, CurrProgress = currProgress });
                             X509Certificate2 cer = new X509Certificate2(certPath);
                             store.Add(cer);
                             store.Close();
@@ -164,17 +164,17 @@ namespace Setup
                             store.Open(OpenFlags.ReadWrite);
                             if (store.Certificates.Find(X509FindType.FindBySubjectName, certName, false) != null && store.Certificates.Find(X509FindType.FindBySubjectName, certName, false).Count > 0)
                             {
-                                func(new CallBackData() { Msg = "证书安装完成", MsgType = "", CurrSpeed = currSpeed });
+                                func(new CallBackData() { Msg = "证书安装完成", MsgType = "", CurrProgress = currProgress });
                             }
                             else
                             {
-                                func(new CallBackData() { Msg = "未安装证书！", MsgType = "2", CurrSpeed = currSpeed });
+                                func(new CallBackData() { Msg = "未安装证书！", MsgType = "2", CurrProgress = currProgress });
                                 return;
                             }
                         }
                         else
                         {
-                            func(new CallBackData() { Msg = "解压证书文件失败！", MsgType = "2", CurrSpeed = currSpeed });
+                            func(new CallBackData() { Msg = "解压证书文件失败！", MsgType = "2", CurrProgress = currProgress });
                             return;
                         }
                     }
@@ -188,21 +188,21 @@ namespace Setup
                 {
                     // Any exception while opening the LocalMachine Root store or adding the
                     // certificate stops installation.
-                    func(new CallBackData() { Msg = "检查证书出错！", MsgType = "2", CurrSpeed = currSpeed });
+                    func(new CallBackData() { Msg = "检查证书出错！", MsgType = "2", CurrProgress = currProgress });
                     return;
                 }
                 #endregion
 
                 #region 2.运行时库
-                currSpeed = 40;
-                func(new CallBackData() { Msg = "检查 Visual C++ 运行时库", MsgType = string.Empty, CurrSpeed = currSpeed });
+                currProgress = 40;
+                func(new CallBackData() { Msg = "检查 Visual C++ 运行时库", MsgType = string.Empty, CurrProgress = currProgress });
                 {
                     // The C++ runtime counts as installed when this uninstall key exists. The same
                     // key is checked again after the installer runs to confirm success.
                     var rk = RegistryHelper.OpenRegistry(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{5e4b593b-ca3c-429c-bc49-b51cbf46e72a}", false, true, true);
                     if (rk == null)
                     {
-                        func(new CallBackData() { Msg = "解压 Visual C++ 运行时库", MsgType = string.Empty, CurrSpeed = currSpeed });
+                        func(new CallBackData() { Msg = "解压 Visual C++ 运行时库", MsgType = string.Empty, CurrProgress = currProgress });
                         if (!Directory.Exists(tempDir))
                         {
                             Directory.CreateDirectory(tempDir);
@@ -218,7 +218,7 @@ namespace Setup
                         Thread.Sleep(1000);
                         if (File.Exists(path))
                         {
-                            func(new CallBackData() { Msg = "安装 Visual C++ 运行时库", MsgType = string.Empty, CurrSpeed = currSpeed });
+                            func(new CallBackData() { Msg = "安装 Visual C++ 运行时库", MsgType = string.Empty, CurrProgress = currProgress });
                             bool ResultVcredsit = true;
                             ProcessStartInfo psi = new ProcessStartInfo(path);
                             psi.WorkingDirectory = tempDir;
@@ -260,19 +260,19 @@ namespace Setup
                             }
                             if (ResultVcredsit)
                             {
-                                func(new CallBackData() { Msg = "Visual C++ 运行时库安装完成", MsgType = "", CurrSpeed = currSpeed });
+                                func(new CallBackData() { Msg = "Visual C++ 运行时库安装完成", MsgType = "", CurrProgress = currProgress });
                             }
                             else
                             {
                                 // A failed C++ runtime install is reported with MsgType "2" but
                                 // does not return, so installation goes on. A failed WebView2
                                 // install does stop it.
-                                func(new CallBackData() { Msg = "安装Visual C++ 运行时库失败，可能驱动打印无法使用！", MsgType = "2", CurrSpeed = currSpeed });
+                                func(new CallBackData() { Msg = "安装Visual C++ 运行时库失败，可能驱动打印无法使用！", MsgType = "2", CurrProgress = currProgress });
                             }
                         }
                         else
                         {
-                            func(new CallBackData() { Msg = "解压 Visual C++ 运行时库失败！", MsgType = "2", CurrSpeed = currSpeed });
+                            func(new CallBackData() { Msg = "解压 Visual C++ 运行时库失败！", MsgType = "2", CurrProgress = currProgress });
                         }
                     }
                     else
@@ -281,8 +281,8 @@ namespace Setup
                     }
 
                     #region Webview2
-                    currSpeed = 50;
-                    func(new CallBackData() { Msg = "检查 WebView2 运行时库", MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 50;
+                    func(new CallBackData() { Msg = "检查 WebView2 运行时库", MsgType = string.Empty, CurrProgress = currProgress });
                     {
                         string pv = string.Empty;
                         {
@@ -307,7 +307,7 @@ namespace Setup
                             {
                                 if (string.IsNullOrWhiteSpace(pv2) || pv2 == "0.0.0.0")
                                 {
-                                    func(new CallBackData() { Msg = "解压 WebView2 运行时库", MsgType = string.Empty, CurrSpeed = currSpeed });
+                                    func(new CallBackData() { Msg = "解压 WebView2 运行时库", MsgType = string.Empty, CurrProgress = currProgress });
                                     if (!Directory.Exists(tempDir))
                                     {
                                         Directory.CreateDirectory(tempDir);
@@ -323,7 +323,7 @@ namespace Setup
                                     Thread.Sleep(1000);
                                     if (File.Exists(path))
                                     {
-                                        func(new CallBackData() { Msg = "安装 WebView2 运行时库", MsgType = string.Empty, CurrSpeed = currSpeed });
+                                        func(new CallBackData() { Msg = "安装 WebView2 运行时库", MsgType = string.Empty, CurrProgress = currProgress });
                                         bool Result = true;
                                         ProcessStartInfo psi = new ProcessStartInfo(path);
                                         psi.WorkingDirectory = tempDir;
@@ -370,17 +370,17 @@ namespace Setup
                                         }
                                         if (Result)
                                         {
-                                            func(new CallBackData() { Msg = "WebView2 运行时库安装完成", MsgType = "", CurrSpeed = currSpeed });
+                                            func(new CallBackData() { Msg = "WebView2 运行时库安装完成", MsgType = "", CurrProgress = currProgress });
                                         }
                                         else
                                         {
-                                            func(new CallBackData() { Msg = "未安装 WebView2 运行时库！", MsgType = "2", CurrSpeed = currSpeed });
+                                            func(new CallBackData() { Msg = "未安装 WebView2 运行时库！", MsgType = "2", CurrProgress = currProgress });
                                             return;
                                         }
                                     }
                                     else
                                     {
-                                        func(new CallBackData() { Msg = "解压 WebView2 运行时库失败！", MsgType = "2", CurrSpeed = currSpeed });
+                                        func(new CallBackData() { Msg = "解压 WebView2 运行时库失败！", MsgType = "2", CurrProgress = currProgress });
                                         return;
                                     }
                                 }
@@ -392,7 +392,7 @@ namespace Setup
                 #endregion
 
                 #region 3.程序文件
-                currSpeed = 60;
+                currProgress = 60;
                 // The install directory comes from GlobalParam.CurrProInfo. If it cannot be
                 // created, installation stops before any program file is written.
                 string productPath = GlobalParam.CurrProInfo.InstallPath;
@@ -404,14 +404,14 @@ namespace Setup
                     }
                     catch
                     {
-                        func(new CallBackData() { Msg = "创建程序安装目录失败！", MsgType = "2", CurrSpeed = currSpeed });
+                        func(new CallBackData() { Msg = "创建程序安装目录失败！", MsgType = "2", CurrProgress = currProgress });
                         return;
                     }
                 }
                 // The same "extracting" message is reported again at each progress step from 60 to
                 // 80.
                 errorMsg = "正在解压程序文件";
-                func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrSpeed = currSpeed });
+                func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrProgress = currProgress });
                 {
                     byte[] ba = Resources.JalviNoPOS;
                     string path = Path.Combine(productPath, GlobalParam.CurrProInfo.EXEName);
@@ -423,8 +423,8 @@ namespace Setup
                         fs.Flush();
                         fs.Close();
                     }
-                    currSpeed = 65;
-                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 65;
+                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrProgress = currProgress });
                     ba = Resources.config;
                     string path1 = Path.Combine(productPath, "config.json");
                     using (FileStream fs = new FileStream(path1, FileMode.Create))
@@ -433,8 +433,8 @@ namespace Setup
                         fs.Flush();
                         fs.Close();
                     }
-                    currSpeed = 70;
-                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 70;
+                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrProgress = currProgress });
                     ba = Resources.uninst;
                     string uninstPath = Path.Combine(productPath, "uninst.exe");
                     using (FileStream fs = new FileStream(uninstPath, FileMode.Create))
@@ -444,8 +444,8 @@ namespace Setup
                         fs.Close();
                     }
 
-                    currSpeed = 75;
-                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 75;
+                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrProgress = currProgress });
                     ba = Resources.SubDisplay;
                     using (FileStream fs = new FileStream(Path.Combine(productPath, "SubDisplay.exe"), FileMode.Create))
                     {
@@ -453,8 +453,8 @@ namespace Setup
                         fs.Flush();
                         fs.Close();
                     }
-                    currSpeed = 80;
-                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 80;
+                    func(new CallBackData() { Msg = errorMsg, MsgType = string.Empty, CurrProgress = currProgress });
                     ba = Resources.JalvinoUtil_Go;
                     // JalvinoUtil.Go.dll goes into a Posdll subfolder, which is created if it is
                     // missing.
@@ -490,26 +490,26 @@ namespace Setup
 
                     if (!string.IsNullOrWhiteSpace(errorMsg))
                     {
-                        func(new CallBackData() { Msg = errorMsg, MsgType = "2", CurrSpeed = currSpeed });
+                        func(new CallBackData() { Msg = errorMsg, MsgType = "2", CurrProgress = currProgress });
                         return;
                     }
 
                     // A failed shortcut is reported but does not stop installation.
                     try
                     {
-                        currSpeed = 85;
-                        func(new CallBackData() { Msg = "生成桌面快捷方式", MsgType = string.Empty, CurrSpeed = currSpeed });
+                        currProgress = 85;
+                        func(new CallBackData() { Msg = "生成桌面快捷方式", MsgType = string.Empty, CurrProgress = currProgress });
                         GlobalParam.CreateLnk();
                     }
                     catch
                     {
-                        func(new CallBackData() { Msg = "生成桌面快捷方式失败！", MsgType = "2", CurrSpeed = currSpeed });
+                        func(new CallBackData() { Msg = "生成桌面快捷方式失败！", MsgType = "2", CurrProgress = currProgress });
                     }
 
                     try
                     {
-                        currSpeed = 95;
-                        func(new CallBackData() { Msg = "生成产品程序安装信息", MsgType = string.Empty, CurrSpeed = currSpeed });
+                        currProgress = 95;
+                        func(new CallBackData() { Msg = "生成产品程序安装信息", MsgType = string.Empty, CurrProgress = currProgress });
                         // The uninstall entry's key is named after DefaultDir, and the same
                         // DefaultDir is passed to uninst.exe in UninstallString. If the key cannot
                         // be opened, no entry is written and nothing is reported.
@@ -545,11 +545,11 @@ namespace Setup
                     }
                     catch
                     {
-                        func(new CallBackData() { Msg = "生成产品程序安装信息失败！", MsgType = "2", CurrSpeed = currSpeed });
+                        func(new CallBackData() { Msg = "生成产品程序安装信息失败！", MsgType = "2", CurrProgress = currProgress });
                     }
 
-                    currSpeed = 100;
-                    func(new CallBackData() { Msg = "安装完成", MsgType = string.Empty, CurrSpeed = currSpeed });
+                    currProgress = 100;
+                    func(new CallBackData() { Msg = "安装完成", MsgType = string.Empty, CurrProgress = currProgress });
                     // ExecResult is set only when installation reaches this point. Every early
                     // return leaves it unchanged.
                     GlobalParam.ExecResult = true;
@@ -559,7 +559,7 @@ namespace Setup
             catch (Exception ex)
             {
                 // Unexpected exceptions report progress 0 together with the exception message.
-                func(new CallBackData() { Msg = "安装出错：" + ex.Message, MsgType = "2", CurrSpeed = 0 });
+                func(new CallBackData() { Msg = "安装出错：" + ex.Message, MsgType = "2", CurrProgress = 0 });
                 return;
             }
             finally

@@ -83,7 +83,7 @@ namespace Setup
                         // ProgressBar.Value throws outside Minimum..Maximum, so the reported value
                         // is clamped first. With the default range of 0 to 100, 120 becomes 100
                         // and -5 becomes 0.
-                        int value = data.CurrSpeed;
+                        int value = data.CurrProgress;
                         if (value <= this.proBar.Minimum)
                         {
                             value = this.proBar.Minimum;

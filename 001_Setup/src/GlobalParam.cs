@@ -193,7 +193,7 @@ namespace Setup
                 func = (Func<CallBackData, string>)obj;
                 if (CurrProInfo == null)
                 {
-                    func(new CallBackData() { Msg = "未找到产品安装信息！", MsgType = "2", CurrSpeed = 0 });
+                    func(new CallBackData() { Msg = "未找到产品安装信息！", MsgType = "2", CurrProgress = 0 });
                     return;
                 }
 
@@ -245,7 +245,7 @@ namespace Setup
             }
             catch (Exception ex)
             {
-                func(new CallBackData() { Msg = "卸载出错：" + ex.Message, MsgType = "2", CurrSpeed = 0 });
+                func(new CallBackData() { Msg = "卸载出错：" + ex.Message, MsgType = "2", CurrProgress = 0 });
             }
         }
 

@@ -17,7 +17,7 @@ namespace Setup
     {
         public string Msg { get; set; }
         public string MsgType { get; set; }
-        public int CurrSpeed { get; set; }
+        public int CurrProgress { get; set; }
     }
     public partial class FrmMain : Form
     {
