@@ -56,9 +56,7 @@ namespace Setup
                     // The default temp directory sits under the application base directory with a
                     // 32-digit hex name from the "N" format. It is stored back into GlobalParam so
                     // later steps use the same path.
-                    string rootPath = AppDomain.CurrentDomain.BaseDirectory;
-                    Guid g = Guid.NewGuid();
-                    tempDir = Path.Combine(rootPath, g.ToString("N"));
+                    tempDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Guid.NewGuid().ToString("N"));
                     GlobalParam.TempDir = tempDir;
                 }
                 int currProgress = 1;
@@ -101,11 +99,11 @@ namespace Setup
                 {
                     currProgress = 20;
                     func(new CallBackData() { Msg = "检查内存", MsgType = string.Empty, CurrProgress = currProgress });
-                    Microsoft.VisualBasic.Devices.ComputerInfo pci = new Microsoft.VisualBasic.Devices.ComputerInfo();
+                    Microsoft.VisualBasic.Devices.ComputerInfo computerInfo = new Microsoft.VisualBasic.Devices.ComputerInfo();
                     // Bytes go to MiB by two divisions by 1024, then the result is divided by 1000
                     // with integer truncation. For example, 2 GiB is 2147483648 bytes, which is
                     // 2048 MiB, which gives 2 and passes. 1999 MiB gives 1 and adds the warning.
-                    if ((pci.TotalPhysicalMemory / 1024 / 1024 / 1000) < (ulong)2)
+                    if ((computerInfo.TotalPhysicalMemory / 1024 / 1024 / 1000) < 2)
                     {
                         if (!string.IsNullOrWhiteSpace(errorMsg))
                         {
@@ -219,7 +217,7 @@ namespace Setup
                         if (File.Exists(path))
                         {
                             func(new CallBackData() { Msg = "安装 Visual C++ 运行时库", MsgType = string.Empty, CurrProgress = currProgress });
-                            bool ResultVcredsit = true;
+                            bool ResultVcredist = true;
                             ProcessStartInfo psi = new ProcessStartInfo(path);
                             psi.WorkingDirectory = tempDir;
                             // "/quiet" makes the runtime installer run without its own interface.
@@ -243,22 +241,22 @@ namespace Setup
                             {
                                 // A failure to launch the installer is treated the same as a
                                 // failed install.
-                                ResultVcredsit = false;
+                                ResultVcredist = false;
                             }
-                            if (ResultVcredsit)
+                            if (ResultVcredist)
                             {
                                 Thread.Sleep(1000);
                                 rk = RegistryHelper.OpenRegistry(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{5e4b593b-ca3c-429c-bc49-b51cbf46e72a}", false, true, true);
                                 if (rk == null)
                                 {
-                                    ResultVcredsit = false;
+                                    ResultVcredist = false;
                                 }
                                 else
                                 {
                                     rk.Close();
                                 }
                             }
-                            if (ResultVcredsit)
+                            if (ResultVcredist)
                             {
                                 func(new CallBackData() { Msg = "Visual C++ 运行时库安装完成", MsgType = "", CurrProgress = currProgress });
                             }

@@ -201,9 +201,9 @@ namespace Setup
         /// </summary>
         private Dictionary<string, bool> showMsgUI(string title, string msg, bool isOKCancel)
         {
-            var tempDir = new Dictionary<string, bool>();
+            var dic = new Dictionary<string, bool>();
             Controls.UserDialog dialog = null;
-            Control nod = null;
+            Control ctrl = null;
 
             foreach (var obj in this.Controls)
             {
@@ -213,11 +213,11 @@ namespace Setup
                     if (dialog != null) continue;
                 }
 
-                nod = obj as Control;
-                if (nod != null)
+                ctrl = obj as Control;
+                if (ctrl != null)
                 {
-                    tempDir.Add(nod.Name, nod.Enabled);
-                    nod.Enabled = false;
+                    dic.Add(ctrl.Name, ctrl.Enabled);
+                    ctrl.Enabled = false;
                 }
             }
 
@@ -238,7 +238,7 @@ namespace Setup
             }
             this.Refresh();
 
-            return tempDir;
+            return dic;
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace Setup
         private void hidenMsgUI(Dictionary<string, bool> dic)
         {
             Controls.UserDialog dialog = null;
-            Control temp;
+            Control ctrl;
             bool enabled;
 
             foreach (var obj in this.Controls)
@@ -263,10 +263,10 @@ namespace Setup
                     }
                 }
 
-                temp = obj as Control;
-                if (temp != null && dic.TryGetValue(temp.Name, out enabled))
+                ctrl = obj as Control;
+                if (ctrl != null && dic.TryGetValue(ctrl.Name, out enabled))
                 {
-                    temp.Enabled = enabled;
+                    ctrl.Enabled = enabled;
                 }
             }
             if (dialog != null)
@@ -653,11 +653,10 @@ namespace Setup
         {
             try
             {
-                bool flag = !this.btnPath.Checked;
-                this.btnPath.Checked = flag;
+                this.btnPath.Checked = !this.btnPath.Checked;
                 // The panel is shown before the form grows and hidden after it shrinks, so it
                 // never sits outside the visible area.
-                if (flag)
+                if (this.btnPath.Checked)
                 {
                     this.plText.Visible = true;
                     this.Height = GlobalParam.FrmMainHeightSD;

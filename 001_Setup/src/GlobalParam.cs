@@ -89,13 +89,13 @@ namespace Setup
             if (match.Success)
             {
                 // Only the first colon ends the key, so a value may hold colons.
-                var arry = match.Value.Split(new[] { ':' }, 2);
-                if (arry.Length > 1)
+                var pair = match.Value.Split(new[] { ':' }, 2);
+                if (pair.Length > 1)
                 {
                     // Needs more than the two quotes; an empty value "" gives an empty result.
-                    if ((arry[1] = arry[1].Trim()).Length > 2)
+                    if ((pair[1] = pair[1].Trim()).Length > 2)
                     {
-                        value = arry[1].Substring(1, arry[1].Length - 2);
+                        value = pair[1].Substring(1, pair[1].Length - 2);
                     }
                 }
             }

@@ -63,8 +63,7 @@ namespace Setup
                             // This runs on the worker thread. MsgBox shows the dialog through
                             // Invoke, then blocks this thread until the user answers, while the UI
                             // thread stays free to handle the click.
-                            var r = this.MsgBox("提示", data.Msg, false);
-                            if (r == DialogResult.OK)
+                            if (this.MsgBox("提示", data.Msg, false) == DialogResult.OK)
                             {
                                 rst = "1";
                             }
@@ -207,13 +206,8 @@ namespace Setup
                     }
                 }
 
-
-                Control ctrl = item as Control;
-                if (ctrl != null)
-                {
-                    dic.Add(ctrl.Name, ctrl.Enabled);
-                    ctrl.Enabled = false;
-                }
+                dic.Add(item.Name, item.Enabled);
+                item.Enabled = false;
             }
 
             if (uDialog != null)
@@ -252,12 +246,11 @@ namespace Setup
                         continue;
                     }
                 }
-                Control ctrl = item as Control;
                 bool enabled;
                 // Controls not recorded by showMsgUI keep their current Enabled state.
-                if (ctrl != null && dic.TryGetValue(ctrl.Name, out enabled))
+                if (dic.TryGetValue(item.Name, out enabled))
                 {
-                    ctrl.Enabled = enabled;
+                    item.Enabled = enabled;
                 }
             }
             if (uDialog != null)
