@@ -456,9 +456,9 @@ namespace Setup
                             GlobalParam.CurrProInfo = productInfo;
                             if (string.IsNullOrWhiteSpace(productInfo.InstallPath))
                             {
-                                // For a value "D" from GetInstallFolder on a 64-bit system this
+                                // For a value "D" from GetInstallDrive on a 64-bit system this
                                 // gives "D:\Program Files (x86)\XingYaoPOS".
-                                this.txtInstallPath.Text = GlobalParam.GetInstallFolder() + ":\\" + (Environment.Is64BitOperatingSystem ? @"Program Files (x86)" : @"Program Files") + @"\" + productInfo.DefaultDir;
+                                this.txtInstallPath.Text = GlobalParam.GetInstallDrive() + ":\\" + (Environment.Is64BitOperatingSystem ? @"Program Files (x86)" : @"Program Files") + @"\" + productInfo.DefaultDir;
                             }
                             else
                             {

@@ -37,9 +37,9 @@ namespace Setup
         /// Returns a single uppercase drive letter, never a path. Falls back to "C" if anything
         /// throws.
         /// </summary>
-        public static string GetInstallFolder()
+        public static string GetInstallDrive()
         {
-            string foldPath = "C";
+            string drive = "C";
             try
             {
                 string sysFolder = Environment.GetFolderPath(Environment.SpecialFolder.System);
@@ -48,7 +48,7 @@ namespace Setup
                 // "C".
                 if (!string.IsNullOrEmpty(sysFolder) && !string.IsNullOrEmpty(sysFolder = sysFolder.Trim()))
                 {
-                    foldPath = sysFolder.Substring(0, 1);
+                    drive = sysFolder.Substring(0, 1);
                 }
 
                 var drives = DriveInfo.GetDrives();
@@ -59,9 +59,9 @@ namespace Setup
                 {
                     foreach (var item in drives)
                     {
-                        if (DriveType.Fixed == item.DriveType && !item.Name.StartsWith(foldPath))
+                        if (DriveType.Fixed == item.DriveType && !item.Name.StartsWith(drive))
                         {
-                            foldPath = item.Name.Substring(0, 1);
+                            drive = item.Name.Substring(0, 1);
                             break;
                         }
                     }
@@ -71,7 +71,7 @@ namespace Setup
             {
             }
 
-            return foldPath.ToUpper();
+            return drive.ToUpper();
         }
 
         /// <summary>
