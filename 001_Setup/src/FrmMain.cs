@@ -174,11 +174,11 @@ namespace Setup
                                             {
                                                 if (this.InvokeRequired)
                                                 {
-                                                    this.Invoke(new Action<Dictionary<string, bool>>(this.hidenMsgUI), dic);
+                                                    this.Invoke(new Action<Dictionary<string, bool>>(this.hideMsgUI), dic);
                                                 }
                                                 else
                                                 {
-                                                    this.hidenMsgUI(dic);
+                                                    this.hideMsgUI(dic);
                                                 }
                                             }
                                         }
@@ -196,7 +196,7 @@ namespace Setup
 
         /// <summary>
         /// Disables every direct child of the form except the first UserDialog, recording each
-        /// one's previous Enabled state by Name so hidenMsgUI can restore it. Names must be unique
+        /// one's previous Enabled state by Name so hideMsgUI can restore it. Names must be unique
         /// among direct children, because Dictionary.Add throws on a duplicate.
         /// </summary>
         private Dictionary<string, bool> showMsgUI(string title, string msg, bool isOKCancel)
@@ -245,7 +245,7 @@ namespace Setup
         /// Undoes showMsgUI by hiding the dialog and restoring only the controls recorded in dic.
         /// Controls not in it keep their current state.
         /// </summary>
-        private void hidenMsgUI(Dictionary<string, bool> dic)
+        private void hideMsgUI(Dictionary<string, bool> dic)
         {
             Controls.UserDialog dialog = null;
             Control ctrl;

@@ -164,11 +164,11 @@ namespace Setup
                                             {
                                                 if (this.InvokeRequired)
                                                 {
-                                                    this.Invoke(new Action<Dictionary<string, bool>>(this.hidenMsgUI), dic);
+                                                    this.Invoke(new Action<Dictionary<string, bool>>(this.hideMsgUI), dic);
                                                 }
                                                 else
                                                 {
-                                                    this.hidenMsgUI(dic);
+                                                    this.hideMsgUI(dic);
                                                 }
                                             }
                                         }
@@ -232,7 +232,7 @@ namespace Setup
         /// <summary>
         /// 隐藏消息框
         /// </summary>
-        private void hidenMsgUI(Dictionary<string, bool> dic)
+        private void hideMsgUI(Dictionary<string, bool> dic)
         {
             UserDialog uDialog = null;
             foreach (Control item in this.Controls)
@@ -261,7 +261,7 @@ namespace Setup
             this.Refresh();
         }
 
-        private void FormMain_Load(object sender, EventArgs e)
+        private void FrmMain_Load(object sender, EventArgs e)
         {
             try
             {

@@ -175,7 +175,7 @@ namespace Setup
             this.Name = "FrmMain";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Form1";
-            this.Load += new System.EventHandler(this.FormMain_Load);
+            this.Load += new System.EventHandler(this.FrmMain_Load);
             this.Paint += new PaintEventHandler(this.FrmMain_Paint);
             this.KeyDown += new KeyEventHandler(this.FrmMain_KeyDown);
             this.plTop.ResumeLayout(false);
