@@ -819,12 +819,12 @@ namespace Setup
                 {
                     this.isMouseDown = true;
 
-                    Point p1 = this.Location;
-                    Point p2 = Control.MousePosition;
+                    Point windowLocation = this.Location;
+                    Point mousePosition = Control.MousePosition;
                     // The offset is the cursor's distance from the form's corner at press time. A
                     // form at (100,100) pressed at (150,110) gives (50,10), and a move to
                     // (300,200) then places the form at (250,190).
-                    this.mouseOffset = new Point(p2.X - p1.X, p2.Y - p1.Y);
+                    this.mouseOffset = new Point(mousePosition.X - windowLocation.X, mousePosition.Y - windowLocation.Y);
                 }
             }
             catch { }
